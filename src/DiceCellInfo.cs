@@ -28,4 +28,3 @@ public enum BuEase {
 	Sin,
 	Const
 }
-public delegate void _BuActionCall();

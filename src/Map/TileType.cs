@@ -5,6 +5,7 @@ namespace Map {
 		/// <summary>
 		/// Blank is -1, so a default-initialised TileType is Default, not Blank.
 		/// </summary>
+		NotSet = -2,
 		Blank = -1,
 		Default = 0,
 
