@@ -28,9 +28,8 @@ public class EnemyControllerSideA : Controller {
             return;
         }
         UnityEngine.Vector3 pos = base.transform.position;
-        // Tests the tile in the current movingDir, so a reversal takes effect on the following
-        // step.
-        if (!this.map.IsThrough(pos + Map.Tile.DirVector(this.movingDir))) {
+        // Tests the tile in the patrol direction, so a reversal takes effect on the following step.
+        if (!this.map.IsThrough(pos + Map.Tile.DirVector(this.move))) {
             this.move = this.Reverse(this.move);
         }
         // On floor the patrol direction is used as is; in the air the Fall table adds a downward

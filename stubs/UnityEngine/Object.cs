@@ -38,10 +38,12 @@ namespace UnityEngine
 		}
 		public static T FindObjectOfType<T>() where T : Object
 		{
-			foreach (GameObject go in Host.Live())
-				foreach (Component c in go.components)
-					if (c is T) return (T)(object)c;
-			return null;
+			T[] a = FindObjectsOfType<T>();
+			return a.Length > 0 ? a[0] : null;
+		}
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return Host.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
 		}
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
