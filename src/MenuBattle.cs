@@ -194,6 +194,12 @@ public class MenuBattle : BuMonoBehaviour
     IEnumerator Attack()
     {
         foreach (Status.Actor p in sortedActor) {
+            if (p.battler.battleCommand.commandType != BattleCommandType.attack) continue;
+            // 相手側のパーティの commandTarget 番目を攻撃する
+            Actor t = (player.actor.Contains(p) ? enemy : player)[p.battler.battleCommand.commandTarget];
+            int dmg = Mathf.Max(p.parameter.Atk() - t.parameter.Def(), 1);
+            t.parameter.AddHP(-dmg);
+            Debug.Log("attack:" + p.Name() + " -> " + t.Name() + "  damage:" + dmg + "  hp:" + t.parameter.hp);
         }
 
         yield return null;

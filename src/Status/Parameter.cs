@@ -17,10 +17,10 @@ namespace Status
 
         public int atk;
         public int atk_add;
-        public int atk_mul;
+        public int atk_mul = 1;
         public int def;
         public int def_add;
-        public int def_mul;
+        public int def_mul = 1;
 
         /// <summary>
         /// CSV columns are id, name, hpMax, mpMax, exp, gold, atk, def; a short or non-numeric row
@@ -43,8 +43,8 @@ namespace Status
         }
 
         /// <summary>
-        /// atk_mul defaults to 0, so Atk() returns 0 unless the multiplier is set. For example
-        /// (10+2)*1 gives 12.
+        /// atk_mul is a multiplier that starts at 1, so Atk() is atk plus atk_add until it changes.
+        /// For example (10+2)*1 gives 12.
         /// </summary>
         public int Atk()
         {
@@ -53,7 +53,7 @@ namespace Status
 
         public int Def()
         {
-            // Like Atk(), this is 0 while def_mul is 0.
+            // Like Atk(), def plus def_add times the multiplier def_mul.
             return Mathf.FloorToInt((def + def_add) * def_mul);
         }
 

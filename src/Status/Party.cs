@@ -44,6 +44,7 @@ namespace Status
 
         public void Del(Actor a)
         {
+            actor.Remove(a);
         }
 
         public void Clear()

@@ -18,7 +18,7 @@ namespace Status
 
         public bool Useable()
         {
-            return true;
+            return skill.CanUse(actor.parameter.mp);
         }
 
         public string Label()
