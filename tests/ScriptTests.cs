@@ -1,3 +1,6 @@
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -8,15 +11,155 @@ public class ScriptTests
 	[Fact]
 	public void VariablesAndJumpsLeaveTheirValuesInGameState()
 	{
-		Host.Reset();
-		Host.Build(() => {
-			new GameObject("sceneRoot");
-			new GameObject("uiController").AddComponent<UIController>();
-			new GameObject("scenario").AddComponent<ScenarioCreator>();
+		Play.Event("vars");
+		Assert.Equal("3", Play.Key("a"));
+		Assert.Equal("bg", Play.Key("r"));
+		Assert.Equal("true", Play.Key("n"));
+		Assert.Equal("t", Play.Key("included"));
+	}
+
+	[Fact]
+	public void CallReturnMacrosIncludesAndRelativeLabels()
+	{
+		Play.Event("calls");
+		Assert.Equal("8", Play.Key("x"));
+		Assert.Equal("8", Play.Key("after"));
+		Assert.Equal("ok", Play.Key("__ret__"));
+		Assert.Equal("t", Play.Key("included"));
+		Assert.Equal("_NULL_", Play.Key("skipped"));
+		Assert.Equal("3", Play.Key("i"));
+	}
+
+	[Fact]
+	public void MessageWrapsTypesAndWaitsForFire1()
+	{
+		Play.Scene("side", "mes");
+		Assert.True(Play.Until(() => Play.Text("message/label").EndsWith("あか\n")));
+		Assert.Equal("「あいうえおかきくけこさしすせそ\n^0　たちつてとなにぬ」\n^0^1あか\n", Play.Text("message/label"));
+		Host.Run(1f);
+		Assert.Equal("_NULL_", Play.Key("done"));
+		Play.Press("Fire1");
+		Assert.True(Play.Until(() => Play.Key("done") == "t"));
+		Assert.Contains("おわり", Play.Text("message/label"));
+		Assert.True(GameState.Instance.dicReaded.ContainsKey("__read__mes__top"));
+	}
+
+	[Fact]
+	public void MessageKeepsKinsokuOnTheLineAndCountsHalfWidthAsHalf()
+	{
+		Play.Scene("side");
+		Play.Ui.message.Setup("あいうえおかきくけこさしすせそた。ち");
+		Assert.True(Play.Until(() => Play.Text("message/label").EndsWith("ち\n")));
+		Assert.Equal("あいうえおかきくけこさしすせそた。\n^0ち\n", Play.Text("message/label"));
+		Play.Press("Fire1");
+		Play.Ui.message.Setup(new string('a', 33));
+		Assert.True(Play.Until(() => Play.Text("message/label").EndsWith("a\n^0a\n")));
+	}
+
+	[Fact]
+	public void ChoiceSkipsHiddenItemsGreysFlaggedOnesAndJumps()
+	{
+		Play.Scene("side", "sel");
+		Assert.True(Play.Until(() => Play.Ui.select.isFocus));
+		Assert.Equal("いち\n^1さん^0\n", Play.Text("select/label"));
+		Host.Run(0.5f);
+		Play.Press("Down");
+		Host.Run(0.5f);
+		Play.Press("Fire1");
+		Assert.True(Play.Until(() => !GameState.isScenarioRunning));
+		Assert.Equal("c", Play.Key("r"));
+	}
+
+	[Fact]
+	public void SelectKeepsDisabledItemsAndWrapsUpward()
+	{
+		Play.Scene("side");
+		BuiSelect s = Play.Ui.select;
+		s.Setup(new[] { "a", "~b", "c" }, 0, 2, true);
+		Host.Run(0.5f);
+		Play.Press("Up");
+		Assert.Equal(2, s.Index());
+		Host.Run(0.5f);
+		Play.Press("Up");
+		Host.Run(0.5f);
+		Play.Press("Fire1");
+		Assert.True(s.isFocus);
+		Play.Press("Fire3");
+		Assert.False(s.isFocus);
+		Assert.Equal(2, s.selectedIndex);
+	}
+
+	[Fact]
+	public void DiceRollEndsOnTheGivenFaces()
+	{
+		Play.Event("dice");
+		Assert.Equal("dice_3", Play.Clip("diceA"));
+		Assert.Equal("dice_5", Play.Clip("diceB"));
+		Assert.Equal("t", Play.Key("_luck_3"));
+		Assert.Equal("f", Play.Key("_luck_2"));
+		Assert.InRange(int.Parse(Play.Key("sum")), 2, 12);
+	}
+
+	[Fact]
+	public void PictureLayerLoadsFromResources()
+	{
+		Play.Event("pic");
+		SpriteRenderer layer = Play.Find<SpriteRenderer>("layer1");
+		Assert.Equal(File.ReadAllBytes("Resources/pic/face.png"), layer.sprite.texture.imageBytes);
+		Assert.Equal(1f, layer.GetComponent<BuiItemPicture>().color.a);
+	}
+
+	[Fact]
+	public void FrameSwitchesTheMessageWindowAndStatusShowsTheState()
+	{
+		Play.Scene("side", "frame", () => {
+			GameObject copy = Object.Instantiate(GameObject.Find("message"), Vector3.zero, Quaternion.identity);
+			copy.name = "message2";
+			copy.transform.parent = GameObject.Find("uiController").transform;
 		});
-		ScenarioCreator.instance.Setup("vars");
-		Assert.True(Host.RunUntil(() => !GameState.isScenarioRunning, 5));
-		Assert.Equal("8", GameState.Instance.GetKey("a"));
-		Assert.Equal("bg", GameState.Instance.GetKey("r"));
+		Assert.True(Play.Until(() => !GameState.isScenarioRunning));
+		Assert.Equal("message2", Play.Ui.message.name);
+		Assert.Contains("べつのまど", Play.Text("message2/label"));
+		Assert.StartsWith("体力点 3 ", Play.Text("status/label"));
+		Assert.Equal(0.3f, Play.Find<SpriteRenderer>("damage").color.a);
+	}
+
+	[Fact]
+	public void SoundsPlayThroughTheirEntities()
+	{
+		Play.Event("sound");
+		Assert.Equal("dice", Object.FindObjectOfType<BgmEntity>().name);
+		Assert.True(Object.FindObjectOfType<BgmEntity>().GetComponent<AudioSource>().isPlaying);
+		Assert.True(Object.FindObjectOfType<SeEntity>().GetComponent<AudioSource>().isPlaying);
+		Assert.NotNull(Object.FindObjectOfType<JingleEntity>());
+	}
+
+	[Fact]
+	public void SaveThenLoadRestoresTheState()
+	{
+		Play.Event("save");
+		Assert.True(File.Exists(Path.Combine(Play.Dir, "save.dat")));
+		Assert.Equal("5", Play.Key("x"));
+	}
+
+	[Fact]
+	public void LoadRefusesAForeignType()
+	{
+		Play.Scene("side");
+		using (var f = File.Create(Path.Combine(Play.Dir, "save.dat"))) new BinaryFormatter().Serialize(f, new System.Version(1, 2));
+		Assert.Throws<SerializationException>(() => GameState.Instance.Load());
+	}
+
+	[Fact]
+	public void ScriptsMoveSendHideDestroyAndLoadScenes()
+	{
+		Play.Scene("side", "objects", () => GameObject.Find("potion").AddComponent<ScenarioAction>());
+		Assert.True(Play.Until(() => Play.Key("moved") == "t"));
+		Assert.Equal(Play.Pos("sign"), Play.Pos("player"));
+		Assert.Equal(new Vector3(4 * 16, 4 * 16, 0), Play.Pos("potion"));
+		Assert.Equal("door_open", Play.Clip("door"));
+		Assert.Null(GameObject.Find("fx"));
+		Assert.Null(GameObject.Find("eventset"));
+		Assert.True(Play.Until(() => GameObject.Find("player").GetComponent<PlayerController2>() != null));
 	}
 }
