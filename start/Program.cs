@@ -35,7 +35,7 @@ public static class Program
 	}
 }
 
-/// <summary>What the screen shows: live text meshes and sprites whose alpha is above 0.</summary>
+/// <summary>What the screen shows: live text meshes, sprites and pictures whose alpha is above 0.</summary>
 public class ScreenText
 {
 	Dictionary<string, string> shown = new Dictionary<string, string>();
@@ -54,6 +54,9 @@ public class ScreenText
 			Vector3 p = s.transform.position;
 			d[Path(s.transform)] = string.Format("({0}, {1})", p.x, p.y) + (a ? " " + a.CurrentClip.name : string.Empty);
 		}
+		foreach (SpriteRenderer r in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
+			if (r.sprite != null && r.material.color.a > 0)
+				d[Path(r.transform)] = string.Format("({0}, {1}) picture {2}x{3}", r.transform.position.x, r.transform.position.y, r.sprite.rect.width, r.sprite.rect.height);
 		return d;
 	}
 

@@ -60,6 +60,7 @@ namespace UnityEngine
 
 		public static T Load<T>(string path) where T : Object
 		{
+			if (Path.GetFileName(path) == string.Empty) return null;
 			string dir = Path.Combine(root, Path.GetDirectoryName(path) ?? string.Empty);
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault() : null;
 			if (file == null) return null;
