@@ -101,8 +101,7 @@ public class PartsTests
 			Scenes.Obj("mes", root).AddComponent<mes1>().mes = Play.Ui.message;
 			Host.Run(0.2f);
 		});
-		Assert.Contains("pre" + (Time.frameCount - 6) + "\nc1pre:", log.Replace("\r", ""));
-		Assert.True(log.IndexOf("c2pre:") < log.IndexOf("c1post:") && log.IndexOf("c1post:") < log.IndexOf("post"));
+		Assert.Matches(@"pre(\d+)\nc1pre:\1\nc2pre:\1\nc1post:\1\npost\1\n", log);
 		GameTurn turn = root.gameObject.AddComponent<GameTurn>();
 		Host.Frame();
 		turn.PlayerEnd();

@@ -31,6 +31,19 @@ public class ScriptTests
 	}
 
 	[Fact]
+	public void KeysReadAsTrueWhenTheyStartWithTOrArePositive()
+	{
+		Play.Scene("side");
+		GameState gs = GameState.Instance;
+		gs.SetKey("a", "True");
+		gs.SetKey("b", "2");
+		gs.SetKey("c", "0");
+		gs.SetKey("d", "yes");
+		Assert.True(gs.GetKeyAsBool("a") && gs.GetKeyAsBool("b"));
+		Assert.False(gs.GetKeyAsBool("c") || gs.GetKeyAsBool("d") || gs.GetKeyAsBool("none"));
+	}
+
+	[Fact]
 	public void MessageWrapsTypesAndWaitsForFire1()
 	{
 		Play.Scene("side", "mes");
