@@ -144,9 +144,9 @@ namespace UnityEngine
 			Application.quit = false;
 		}
 
-		internal static void DestroyRoots(bool all)
+		internal static void DestroyRoots()
 		{
-			foreach (GameObject r in roots.ToArray()) if (all || !r.keep) DestroyNow(r);
+			foreach (GameObject r in roots.ToArray()) if (!r.keep) DestroyNow(r);
 		}
 
 		internal static void DestroyNow(Object o)

@@ -38,14 +38,13 @@ namespace UnityEngine
 	}
 
 	public enum TextureFormat { ARGB32 }
-	public enum FilterMode { Point, Bilinear }
+	public enum FilterMode { Point }
 
 	public class Texture2D : Object
 	{
-		public int width, height;
 		public FilterMode filterMode;
 		public byte[] imageBytes;
-		public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipChain) { }
 		public bool LoadImage(byte[] data) { imageBytes = data; return true; }
 		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 	}

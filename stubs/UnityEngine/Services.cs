@@ -36,7 +36,6 @@ namespace UnityEngine
 			return (now.Contains(plus) ? 1f : 0f) - (now.Contains(minus) ? 1f : 0f);
 		}
 		public static bool GetButton(string n) { return now.Contains(n); }
-		public static bool GetButtonDown(string n) { return now.Contains(n) && !before.Contains(n); }
 		public static bool GetButtonUp(string n) { return before.Contains(n) && !now.Contains(n); }
 		public static bool GetKey(KeyCode k) { return GetButton(Name(k)); }
 		public static bool GetKeyUp(KeyCode k) { return GetButtonUp(Name(k)); }
@@ -196,7 +195,7 @@ namespace UnityEngine.SceneManagement
 		{
 			Action builder;
 			if (!scenes.TryGetValue(name, out builder)) { Debug.LogError("Scene '" + name + "' couldn't be loaded"); return; }
-			Host.DestroyRoots(false);
+			Host.DestroyRoots();
 			Host.Build(builder);
 			if (sceneLoaded != null) sceneLoaded(new Scene { name = name }, LoadSceneMode.Single);
 		}

@@ -51,11 +51,7 @@ namespace UnityEngine
 			get { return _parent ? _parent.TransformPoint(localPosition) : localPosition; }
 			set { localPosition = _parent ? _parent.InverseTransformPoint(value) : value; }
 		}
-		public Quaternion rotation
-		{
-			get { return _parent ? _parent.rotation * localRotation : localRotation; }
-			set { localRotation = _parent ? Quaternion.Inverse(_parent.rotation) * value : value; }
-		}
+		public Quaternion rotation { get { return _parent ? _parent.rotation * localRotation : localRotation; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
