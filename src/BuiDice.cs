@@ -19,17 +19,16 @@ public class BuiDice : Bui {
 	}
 
 	/// <summary>
-	/// Random.Range with ints excludes the upper bound, so the starting faces are 0..4; the sixth
-	/// face is never the start.
+	/// Random.Range with ints excludes the upper bound, so the starting faces are 0..5.
 	/// </summary>
 	public void Setup () {
 		da.Clear ();
 		db.Clear ();
 		int a = 0;
 		int b = 0;
-		a = Random.Range (0, 5);
+		a = Random.Range (0, 6);
 		da.Add (a);
-		b = Random.Range (0, 5);
+		b = Random.Range (0, 6);
 		db.Add (b);
 		diceA.Play ("dice_" + (a + 1));
 		diceB.Play ("dice_" + (b + 1));

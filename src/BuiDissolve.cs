@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class BuiDissolve : Bui {
 	static public float dissolveTime = 1;
@@ -19,6 +20,25 @@ public class BuiDissolve : Bui {
 	/// </summary>
 	public void Setup (string n) {
 		Show ();
+	}
+
+	/// <summary>
+	/// Focused until the fade has ended, so a script waits on isFocus.
+	/// </summary>
+	public override void FadeIn (float dt) {
+		base.FadeIn (dt);
+		StartCoroutine ("FocusWait", dt);
+	}
+
+	public override void FadeOut (float dt) {
+		base.FadeOut (dt);
+		StartCoroutine ("FocusWait", dt);
+	}
+
+	IEnumerator FocusWait (float dt) {
+		isFocus = true;
+		yield return Sleep (dt);
+		FocusOff ();
 	}
 
 	void OnValidate () {

@@ -88,8 +88,8 @@ public class ScenarioEntity : BuMonoBehaviour
 	}
 
 	/// <summary>
-	/// Turns a label into a line index; "_next_" is the first label at or after line, "_back_" the
-	/// last label before it, "_pass_" stays put.
+	/// Turns a label into a line index; "_next_" is the first label at or after line (none ends the
+	/// script), "_back_" the last label before it, "_pass_" stays put.
 	/// </summary>
 	int Label2Line(string l, int line){
 		if (l == "_next_") {
@@ -98,6 +98,7 @@ public class ScenarioEntity : BuMonoBehaviour
 					return h;
 				}
 			}
+			return ev.Count;
 		}else if (l == "_back_") {
 			int before = labelLine[0];
 			foreach (int h in labelLine){
@@ -106,6 +107,7 @@ public class ScenarioEntity : BuMonoBehaviour
 				}
 				before = h;
 			}
+			return before;
 		}else if (l == "_pass_") {
 			return line;
 		}else{
@@ -116,8 +118,6 @@ public class ScenarioEntity : BuMonoBehaviour
 			}
 		}
 		
-		// "_next_" with no later label, or "_back_" with none at or after line, falls through to
-		// label[l], which throws for those names.
 		return label [l];
 	}
 
@@ -361,8 +361,8 @@ public class ScenarioEntity : BuMonoBehaviour
 					}
 
 					switch (args [1].ToLower()){
-						case "in": ui.dissolve.FadeIn(1); break;
-						case "out": ui.dissolve.FadeOut(1); break;
+						case "in": ui.dissolve.FadeIn(Dissolve.dissolveTime); break;
+						case "out": ui.dissolve.FadeOut(Dissolve.dissolveTime); break;
 					}
 					
 					while( ui.dissolve.isFocus ){
@@ -512,9 +512,8 @@ public class ScenarioEntity : BuMonoBehaviour
 				}
 			case "@dungeon":
 				{
-					// Each die here is 1 to 5 because the upper bound is exclusive; on total at or
-					// above the target it jumps.
-					if( Random.Range(1, 6) + Random.Range(1, 6) + VarOrInt(args[2]) >= VarOrInt(args[1]) ){
+					// Two dice, 1 to 6 each; on total at or above the target it jumps.
+					if( Random.Range(1, 7) + Random.Range(1, 7) + VarOrInt(args[2]) >= VarOrInt(args[1]) ){
 						line = Label2Line(args[3], line);
 					}
 					break;

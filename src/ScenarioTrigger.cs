@@ -88,7 +88,7 @@ public class ScenarioTrigger : BuMonoBehaviour
     {
         // In the editor, renames the object to the event name with '/' turned into '_', and the
         // first child to that name plus "_char".
-        if (this.autoRename && this.eventName != null) {
+        if (this.autoRename && !string.IsNullOrEmpty(this.eventName)) {
             base.gameObject.name = this.eventName.Replace('/', '_');
             if (base.transform.childCount > 0) {
                 base.transform.GetChild(0).name = base.gameObject.name + "_char";

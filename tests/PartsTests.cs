@@ -142,6 +142,9 @@ public class PartsTests
 		Play.Ui.select.SendMessage("OnValidate");
 		Assert.Equal("12345678901234567890\n2\n3", Play.Text("select/label"));
 		ScenarioTrigger trigger = Play.Find<ScenarioTrigger>("sign");
+		trigger.eventName = string.Empty;
+		trigger.SendMessage("OnValidate");
+		Assert.Equal("sign", trigger.name);
 		trigger.eventName = "town/sign";
 		trigger.SendMessage("OnValidate");
 		Assert.Equal("town_sign", trigger.name);

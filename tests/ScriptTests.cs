@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
@@ -79,8 +80,11 @@ public class ScriptTests
 		Play.Press("Down");
 		Host.Run(0.5f);
 		Play.Press("Fire1");
+		Assert.True(Play.Until(() => Play.Text("select/label") == "いち\nに\n"));
+		Host.Run(0.5f);
+		Play.Press("Fire1");
 		Assert.True(Play.Until(() => !GameState.isScenarioRunning));
-		Assert.Equal("c", Play.Key("r"));
+		Assert.Equal("one", Play.Key("r"));
 	}
 
 	[Fact]
@@ -111,25 +115,32 @@ public class ScriptTests
 		Assert.Equal("t", Play.Key("_luck_3"));
 		Assert.Equal("f", Play.Key("_luck_2"));
 		Assert.InRange(int.Parse(Play.Key("sum")), 2, 12);
+		Assert.Equal("t", Play.Key("hit"));
+		Assert.Contains("dice_6", Enumerable.Range(0, 100).Select(i => { Play.Ui.dice.Setup(); return Play.Clip("diceA"); }));
 	}
 
 	[Fact]
-	public void PictureLayerLoadsFromResources()
+	public void PictureLayersLoadFromResourcesAndHideAlone()
 	{
 		Play.Event("pic");
 		SpriteRenderer layer = Play.Find<SpriteRenderer>("layer1");
 		Assert.Equal(File.ReadAllBytes("Resources/pic/face.png"), layer.sprite.texture.imageBytes);
-		Assert.Equal(1f, layer.GetComponent<BuiItemPicture>().color.a);
+		Assert.Equal(1f, layer.material.color.a);
+		Assert.Equal(0f, Play.Find<SpriteRenderer>("layer2").material.color.a);
 	}
 
 	[Fact]
-	public void FrameSwitchesTheMessageWindowAndStatusShowsTheState()
+	public void FadeWaitsItsTimeFrameSwitchesTheMessageWindowAndStatusShowsTheState()
 	{
+		float start = Time.time;
 		Play.Scene("side", "frame", () => {
 			GameObject copy = Object.Instantiate(GameObject.Find("message"), Vector3.zero, Quaternion.identity);
 			copy.name = "message2";
 			copy.transform.parent = GameObject.Find("uiController").transform;
 		});
+		Assert.True(Play.Until(() => Play.Key("faded") == "t"));
+		Assert.InRange(Time.time - start, 0.6f, 0.7f);
+		Assert.Equal(1f, Play.Ui.dissolve.frame.color.a);
 		Assert.True(Play.Until(() => !GameState.isScenarioRunning));
 		Assert.Equal("message2", Play.Ui.message.name);
 		Assert.Contains("べつのまど", Play.Text("message2/label"));

@@ -101,7 +101,7 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToArray()) {
 				if (!co.Due) continue;
 				if (co.owner.destroyed) { co.Stop(); continue; }
-				try { co.Step(); } catch (Exception e) { co.Stop(); Debug.LogError(e); }
+				co.Step();
 			}
 			coroutines.RemoveAll(co => co.done);
 			foreach (Behaviour c in Running()) if (c.started && Alive(c)) Call(c, "LateUpdate");

@@ -242,7 +242,6 @@ namespace UnityEngine
 		{
 			var co = new Coroutine(this, routine, methodName);
 			coroutines.Add(co);
-			Host.coroutines.Add(co);
 			co.Step();
 			return co;
 		}
@@ -291,7 +290,8 @@ namespace UnityEngine
 			get { return !done && Time.frameCount >= resumeFrame && Time.time >= resumeTime && (waitFor == null || waitFor.done); }
 		}
 
-		/// <summary>Runs the innermost routine up to its next yield; a finished inner routine hands on next frame.</summary>
+		/// <summary>Runs the innermost routine up to its next yield; a finished inner routine hands on next frame.
+		/// A routine that throws is logged and ends. Waiting routines resume in the order in which they last yielded.</summary>
 		internal void Step()
 		{
 			waitFor = null;
@@ -299,19 +299,23 @@ namespace UnityEngine
 			for (;;) {
 				if (done) return;
 				IEnumerator e = stack.Peek();
-				if (!e.MoveNext()) {
+				bool more;
+				try { more = e.MoveNext(); } catch (Exception x) { Stop(); Debug.LogError(x); return; }
+				if (!more) {
 					stack.Pop();
 					if (stack.Count == 0) Stop();
 					resumeFrame = Time.frameCount + 1;
-					return;
+					break;
 				}
 				object y = e.Current;
 				if (y is IEnumerator) { stack.Push((IEnumerator)y); continue; }
 				resumeFrame = Time.frameCount + 1;
 				if (y is WaitForSeconds) resumeTime = Time.time + ((WaitForSeconds)y).seconds;
 				else if (y is Coroutine) waitFor = (Coroutine)y;
-				return;
+				break;
 			}
+			Host.coroutines.Remove(this);
+			Host.coroutines.Add(this);
 		}
 	}
 

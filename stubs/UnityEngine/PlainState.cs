@@ -14,12 +14,15 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
+		public Material() { }
+		public Material(Material source) { color = source.color; }
 	}
 
 	public class Renderer : Component
 	{
-		Material _material;
-		public Material material { get { return _material ?? (_material = new Material()); } set { _material = value; } }
+		Material shared, own;
+		/// <summary>The first read gives this renderer its own copy of the shared material.</summary>
+		public Material material { get { return own ?? (own = shared ? new Material(shared) : new Material()); } set { shared = value; own = null; } }
 		public string sortingLayerName = string.Empty;
 		public int sortingOrder;
 	}
