@@ -1,5 +1,6 @@
 // The game's start: builds the named scene, optionally starts an event in it, then runs frames
-// with the keys held read as lines from standard input, printing the screen after each line.
+// with the keys held read as lines from standard input (a last word *N holds them N frames),
+// printing the screen after each line.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,8 +26,14 @@ public static class Program
 		string line;
 		while (!Application.isQuitting && (line = Console.ReadLine()) != null) {
 			Console.WriteLine("> " + line);
-			Host.Hold(line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
-			Host.Frame();
+			List<string> keys = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+			int frames = 1;
+			if (keys.Count > 0 && Regex.IsMatch(keys[keys.Count - 1], @"^\*\d+$")) {
+				frames = int.Parse(keys[keys.Count - 1].Substring(1));
+				keys.RemoveAt(keys.Count - 1);
+			}
+			Host.Hold(keys.ToArray());
+			for (int i = 0; i < frames; i++) Host.Frame();
 			Host.Hold();
 			screen.RunStable();
 			screen.Print();

@@ -89,8 +89,21 @@ public static class Scenes
 		}
 	}
 
+	/// <summary>A message window of three lines, 34 half-width characters wide.</summary>
+	static BuiMessage Message(Transform u, string name, BuiMessage.PageType type)
+	{
+		BuiMessage m = Item<BuiMessage>(u, name, -150, -40);
+		m.label = Item<BuiItemLabel>(m.transform, "label", 6, -4);
+		m.cursor = Item<BuiItemCursor>(m.transform, "cursor", 280, -40);
+		m.frame = Item<BuiItemFrame>(m.transform, "frame");
+		m.width = 34;
+		m.height = 3;
+		m.pagetype = type;
+		return m;
+	}
+
 	/// <summary>sceneRoot with what every scene holds: input, ui camera, scenario creator and the windows.</summary>
-	static Transform Root()
+	static Transform Root(bool plainStatus = false)
 	{
 		Transform root = new GameObject("sceneRoot").transform;
 		Item<InputManager>(root, "input");
@@ -99,12 +112,8 @@ public static class Scenes
 		UIController ui = Item<UIController>(root, "uiController");
 		Transform u = ui.transform;
 
-		ui.message = Item<BuiMessage>(u, "message", -150, -40);
-		ui.message.label = Item<BuiItemLabel>(ui.message.transform, "label", 6, -4);
-		ui.message.cursor = Item<BuiItemCursor>(ui.message.transform, "cursor", 280, -40);
-		ui.message.frame = Item<BuiItemFrame>(ui.message.transform, "frame");
-		ui.message.width = 34;
-		ui.message.height = 3;
+		ui.message = Message(u, "message", BuiMessage.PageType.scroll);
+		Message(u, "page", BuiMessage.PageType.page);
 
 		ui.select = Item<BuiSelect>(u, "select", 40, 60);
 		ui.select.cursor = Item<BuiItemCursor>(ui.select.transform, "cursor", 6, -4);
@@ -123,10 +132,20 @@ public static class Scenes
 		ui.dissolve = Item<BuiDissolve>(u, "dissolve");
 		ui.dissolve.frame = Item<BuiItemFrame>(ui.dissolve.transform, "frame");
 
-		BuiStatus2 st = Item<BuiStatus2>(u, "status", -150, 80);
-		st.label = Item<BuiItemLabel>(st.transform, "label", 6, -4);
-		st.frame = Item<BuiItemFrame>(st.transform, "frame");
-		st.sr = Item<SpriteRenderer>(st.transform, "damage");
+		if (plainStatus) {
+			BuiStatus st = Item<BuiStatus>(u, "status", -150, 80);
+			st.label = Item<BuiItemLabel>(st.transform, "label", 6, -4);
+			st.frame = Item<BuiItemFrame>(st.transform, "frame");
+		} else {
+			BuiStatus2 st = Item<BuiStatus2>(u, "status", -150, 80);
+			st.label = Item<BuiItemLabel>(st.transform, "label", 6, -4);
+			st.frame = Item<BuiItemFrame>(st.transform, "frame");
+			st.sr = Item<SpriteRenderer>(st.transform, "damage");
+		}
+
+		BuiLabel notice = Item<BuiLabel>(u, "notice", 40, 80);
+		notice.label = Item<BuiItemLabel>(notice.transform, "label", 6, -4);
+		notice.frame = Item<BuiItemFrame>(notice.transform, "frame");
 		return root;
 	}
 
@@ -186,9 +205,10 @@ public static class Scenes
 		ScenarioTrigger sign = Sprite("sign", root, 8 * Tile, Tile, "sign").AddComponent<ScenarioTrigger>();
 		sign.eventName = "sign";
 		sign.enterStart = true;
+		sign.gameObject.AddComponent<ScenarioAction>();
 		Trigger(sign.gameObject, true);
 
-		Sprite("door", root, 11 * Tile, 2 * Tile, "door_close").AddComponent<AnimeTrigger>().enterAnime = "door_open";
+		Sprite("door", root, 6 * Tile, Tile, "door_close").AddComponent<AnimeTrigger>().enterAnime = "door_open";
 		Trigger(GameObject.Find("door"), true);
 
 		GameObject fx = Obj("fx", root, 7 * Tile, 5 * Tile);
@@ -209,7 +229,7 @@ public static class Scenes
 
 	static void TopScene()
 	{
-		Transform root = Root();
+		Transform root = Root(true);
 		TileMap(root, topMap, MapProvider.MapType.top4);
 		GameObject p = Sprite("player", root, 3 * Tile, 3 * Tile, "hero_D");
 		p.tag = "Player";

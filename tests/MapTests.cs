@@ -126,17 +126,15 @@ public class MapTests
 	{
 		Play.Scene("side");
 		Walk("Right");
+		Assert.Equal("door_open", Play.Clip("door"));
 		Walk("Right");
+		Assert.Equal("clear", Play.Clip("door"));
 		Walk("Right");
 		Assert.True(Play.Until(() => Play.Text("message/label").EndsWith("ある。\n")));
 		Play.Press("Fire1");
 		Assert.True(Play.Until(() => !GameState.isScenarioRunning));
-		Put("player", Play.Pos("door"));
-		Host.Run(0.1f);
-		Assert.Equal("door_open", Play.Clip("door"));
-		Put("player", Tile(1, 1));
-		Host.Run(0.1f);
-		Assert.Equal("clear", Play.Clip("door"));
+		Host.Run(0.2f);
+		Assert.Equal(0f, Play.Ui.message.label.GetComponent<tk2dTextMesh>().color.a);
 		Vector3 bat = Play.Pos("bat");
 		Put("player", Play.Pos("fx"));
 		Host.Run(0.5f);

@@ -133,19 +133,23 @@ public class ScriptTests
 	public void FadeWaitsItsTimeFrameSwitchesTheMessageWindowAndStatusShowsTheState()
 	{
 		float start = Time.time;
-		Play.Scene("side", "frame", () => {
-			GameObject copy = Object.Instantiate(GameObject.Find("message"), Vector3.zero, Quaternion.identity);
-			copy.name = "message2";
-			copy.transform.parent = GameObject.Find("uiController").transform;
-		});
+		Play.Scene("side", "frame");
 		Assert.True(Play.Until(() => Play.Key("faded") == "t"));
 		Assert.InRange(Time.time - start, 0.6f, 0.7f);
 		Assert.Equal(1f, Play.Ui.dissolve.frame.color.a);
 		Assert.True(Play.Until(() => !GameState.isScenarioRunning));
-		Assert.Equal("message2", Play.Ui.message.name);
-		Assert.Contains("べつのまど", Play.Text("message2/label"));
+		Assert.Equal("page", Play.Ui.message.name);
+		Assert.Equal("にまいめ\n", Play.Text("page/label"));
 		Assert.StartsWith("体力点 3 ", Play.Text("status/label"));
 		Assert.Equal(0.3f, Play.Find<SpriteRenderer>("damage").color.a);
+	}
+
+	[Fact]
+	public void TopShowsItsStatusAndALabelAScriptFills()
+	{
+		Play.Event("label", "top");
+		Assert.StartsWith("体力点   5(", Play.Text("status/label"));
+		Assert.Equal("やあ", Play.Text("notice/label"));
 	}
 
 	[Fact]
@@ -177,10 +181,10 @@ public class ScriptTests
 	[Fact]
 	public void ScriptsMoveSendHideDestroyAndLoadScenes()
 	{
-		Play.Scene("side", "objects", () => GameObject.Find("potion").AddComponent<ScenarioAction>());
+		Play.Scene("side", "objects");
 		Assert.True(Play.Until(() => Play.Key("moved") == "t"));
-		Assert.Equal(Play.Pos("sign"), Play.Pos("player"));
-		Assert.Equal(new Vector3(4 * 16, 4 * 16, 0), Play.Pos("potion"));
+		Assert.Equal(new Vector3(8 * 16, 16, 0), Play.Pos("player"));
+		Assert.Equal(new Vector3(10 * 16, 16, 0), Play.Pos("sign"));
 		Assert.Equal("door_open", Play.Clip("door"));
 		Assert.Null(GameObject.Find("fx"));
 		Assert.Null(GameObject.Find("eventset"));

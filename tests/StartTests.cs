@@ -18,9 +18,16 @@ public class StartTests
 	{
 		string output = Run("Right\n", "side");
 		Assert.Contains("sceneRoot/player: (80, 16) hero_R\n", output);
-		Assert.Contains("> Right\nsceneRoot/player: (96, 16) hero_R\n", output);
+		Assert.Contains("sceneRoot/player: (96, 16) hero_R\n", output.Substring(output.IndexOf("> Right\n")));
 		foreach (string n in new[] { "uiController", "uicam", "map", "TileMap", "player" })
 			Assert.NotNull(GameObject.Find(n));
 		Assert.DoesNotContain("> Right", Run("Right\n", "side", "quit"));
+	}
+
+	[Fact]
+	public void ALineHoldsItsKeysForTheFramesItNames()
+	{
+		Assert.DoesNotContain("sceneRoot/potion: -", Run("Left\nLeft\nLeft\nUp\n", "side"));
+		Assert.Contains("sceneRoot/potion: -", Run("Left\nLeft\nLeft\nUp *30\n", "side"));
 	}
 }
