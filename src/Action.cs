@@ -104,8 +104,8 @@ public class BuRotateBy : BuActionEntity
     {
         Quaternion q;
         q = Quaternion.identity;
-        // This overload rotates by -_z degrees, the opposite sign of the eased overload.
-        q.eulerAngles = new Vector3(0, 0, -_z);
+        // This overload rotates by +_z degrees, as the eased overload does.
+        q.eulerAngles = new Vector3(0, 0, _z);
         targetQuat = q;
     }
 };

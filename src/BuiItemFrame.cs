@@ -32,12 +32,13 @@ public class BuiItemFrame : BuiItem
 	void	_Resize(Vector2 d)
 	{
 		// When set, the frame can only grow past the size it had at Awake and is never shrunk
-		// below it.
+		// below it. The sprite is looked up here, since a window resized outside play has had no
+		// Awake.
 		if (resizableForBigger) {
 			d.x = Mathf.Max(initSize.x, d.x);
 			d.y = Mathf.Max(initSize.y, d.y);
 		}
-		sprite.dimensions = d;
+		GetComponent<tk2dSlicedSprite>().dimensions = d;
 	}
 	
 	public	void	Resize()

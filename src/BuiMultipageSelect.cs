@@ -105,9 +105,8 @@ public class BuiMultipageSelect : Bui {
 		if (InputManager.menu) {
 			SoundManager.Se ("cursor");
 			FocusOff ();
-			// Cancel stores only the index on the page, not the page offset, and leaves
-			// selectedIndex at the cancel value.
-			oldIndex = index;
+			// Cancel keeps the position, page included, and leaves selectedIndex at the cancel value.
+			oldIndex = index+page*itemParPage;
 			return;
 		}
 

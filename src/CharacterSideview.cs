@@ -114,8 +114,8 @@ public class CharacterSideview : BuMonoBehaviour {
     }
 
     /// <summary>
-    /// Priority is bar, then stair, then idle, then neutral, then walking. The stair branch is
-    /// taken whenever the map reports a stair.
+    /// Priority is bar, then stair, then idle, then neutral, then walking. Bar and stair need their
+    /// mode enabled.
     /// </summary>
     private void PlayDirAnimation()
     {
@@ -125,7 +125,7 @@ public class CharacterSideview : BuMonoBehaviour {
         if (this.isBarEnable && this.map.IsBar(base.transform.position)) {
             this.anim.Play(this.dirAnimationNameAtBar[this.charDir]);
         }
-        else if (this.map.IsStair(base.transform.position)) {
+        else if (this.isStairEnable && this.map.IsStair(base.transform.position)) {
             this.anim.Play(this.dirAnimationNameAtStair[this.charDir]);
         }
         else if (this.isIdleEnable && this.isIdling) {

@@ -30,6 +30,7 @@ public class Controller : BuAction {
 		// map is null on the first enable because Start has not run yet, which avoids a second
 		// coroutine.
 		if (map != null) {
+			StopCoroutine("Move");
 			StartCoroutine("Move");
 		}
 	}

@@ -67,10 +67,9 @@ public class ScenarioAction : BuAction
                 buSequence.Add(new BuMoveBy(num, Map.Tile.D));
             }
             else if (text[0] == 'j') {
-                // "j:dx:dy:h" takes tile units scaled by TileSize, and z is the object's z when
-                // the script is set up.
+                // "j:dx:dy:h" takes tile units scaled by TileSize, and keeps z.
                 string[] array2 = text.Split(new char[] { ':' });
-                UnityEngine.Vector3 position = new UnityEngine.Vector3(float.Parse(array2[1]) * (float)Map.Tile.TileSize, float.Parse(array2[2]) * (float)Map.Tile.TileSize, base.transform.position.z);
+                UnityEngine.Vector3 position = new UnityEngine.Vector3(float.Parse(array2[1]) * (float)Map.Tile.TileSize, float.Parse(array2[2]) * (float)Map.Tile.TileSize, 0f);
                 buSequence.Add(new BuJumpBy(num, position, float.Parse(array2[3]) * (float)Map.Tile.TileSize));
             }
             else if (text[0] == 'w') {

@@ -31,6 +31,7 @@ public class BattleTests
 		mage.skill.Add(2);
 		Assert.False(new Status.BattleSkillEntity(slime, slime.skill.skill[0]).Useable());
 		Assert.True(new Status.BattleSkillEntity(mage, mage.skill.skill[0]).Useable());
+		Assert.Equal("ファイア        まほうつかい     (MP 3)", new Status.BattleSkillEntity(mage, mage.skill.skill[0]).Label());
 		Status.Party party = new Status.Party();
 		party.Add(slime);
 		party.Add(mage);

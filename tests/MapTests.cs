@@ -74,6 +74,12 @@ public class MapTests
 		Put("player", Tile(19, 8));
 		Host.Run(1.5f);
 		Assert.Equal(Tile(19, 1), Play.Pos("player"));
+		string log = Play.Log(() => {
+			Play.Scene("side", null, () => Play.Find<CharacterSideview>("player").isStairEnable = false);
+			Put("player", Tile(3, 1));
+			Host.Run(0.2f);
+		});
+		Assert.DoesNotContain("Exception", log);
 	}
 
 	[Fact]

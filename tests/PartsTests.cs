@@ -33,7 +33,7 @@ public class PartsTests
 		Assert.True(t.Running);
 		Assert.True(Play.Until(() => called, 2f));
 		Assert.Equal(new Vector3(32, 32, 0), t.transform.position);
-		Assert.Equal(270f, t.transform.rotation.eulerAngles.z, 1);
+		Assert.Equal(90f, t.transform.rotation.eulerAngles.z, 1);
 	}
 
 	[Fact]
@@ -149,6 +149,11 @@ public class PartsTests
 		trigger.SendMessage("OnValidate");
 		Assert.Equal("town_sign", trigger.name);
 		Application.isPlaying = false;
+		GameObject frame = Scenes.Obj("newframe", root);
+		frame.SetActive(false);
+		Play.Ui.dissolve.frame = frame.AddComponent<BuiItemFrame>();
+		Play.Ui.dissolve.SendMessage("OnValidate");
+		Assert.Equal(new Vector2(10 * 38 + 12, 53 + 8), frame.GetComponent<tk2dSlicedSprite>().dimensions);
 		GameObject a = Scenes.Obj("align", root, 21, 3);
 		a.AddComponent<Align>().SendMessage("OnDrawGizmosSelected");
 		Assert.Equal(new Vector3(16, 0, 0), a.transform.position);

@@ -51,13 +51,14 @@ static class Play
 	}
 	public static string Clip(string name) { return Find<tk2dSpriteAnimator>(name).CurrentClip.name; }
 
-	/// <summary>What the game logs while the action runs.</summary>
+	/// <summary>What the game logs while the action runs, errors included.</summary>
 	public static string Log(Action a)
 	{
-		TextWriter old = Console.Out;
+		TextWriter old = Console.Out, oldError = Console.Error;
 		var w = new StringWriter();
 		Console.SetOut(w);
-		try { a(); } finally { Console.SetOut(old); }
+		Console.SetError(w);
+		try { a(); } finally { Console.SetOut(old); Console.SetError(oldError); }
 		return w.ToString();
 	}
 }

@@ -181,10 +181,10 @@ public class ScriptTests
 	[Fact]
 	public void ScriptsMoveSendHideDestroyAndLoadScenes()
 	{
-		Play.Scene("side", "objects");
+		Play.Scene("side", "objects", () => GameObject.Find("sign").transform.position = new Vector3(8 * 16, 16, 5));
 		Assert.True(Play.Until(() => Play.Key("moved") == "t"));
-		Assert.Equal(new Vector3(8 * 16, 16, 0), Play.Pos("player"));
-		Assert.Equal(new Vector3(10 * 16, 16, 0), Play.Pos("sign"));
+		Assert.Equal(new Vector3(8 * 16, 16, 5), Play.Pos("player"));
+		Assert.Equal(new Vector3(10 * 16, 16, 5), Play.Pos("sign"));
 		Assert.Equal("door_open", Play.Clip("door"));
 		Assert.Null(GameObject.Find("fx"));
 		Assert.Null(GameObject.Find("eventset"));

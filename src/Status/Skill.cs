@@ -24,12 +24,11 @@ namespace Status
         public string Label()
         {
             string s = skill.name;
-            // PadRight takes a total width, so 12 - Length pads short names to less than 12 and
-            // never pads past their own length; a negative width throws.
-            s = s.PadRight(12 - s.Length);
+            // Skill names are padded to 12 characters and actor names to 10.
+            s = s.PadRight(12);
             string a = actor.Name();
             Debug.Log(a.Length);
-            a =a.PadRight(10 - a.Length);
+            a =a.PadRight(10);
             // MP is right-aligned to a width of 2, for example "(MP 5)".
             string t = string.Format("{0}{1} (MP{2,2:G})", s,a, skill.mp);
             return t;
