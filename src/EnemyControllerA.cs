@@ -21,10 +21,9 @@ public class EnemyControllerA : Controller {
             return;
         }
         this.movingDir = this.move;
-        UnityEngine.Vector3 vector = base.transform.position;
         // A blocked next tile draws a new direction for the next idle frame, which may be the same
         // blocked one.
-        if (!this.map.IsThrough(vector + Map.Tile.DirVector(this.movingDir))) {
+        if (!this.map.IsThrough(base.transform.position + Map.Tile.DirVector(this.movingDir))) {
             this.move = this.Dir4Random();
         }
     }

@@ -24,24 +24,24 @@ public class EventSet : UnityEngine.MonoBehaviour
     private void SetChildren(bool t)
     {
         this.isActive = t;
-        foreach (UnityEngine.Transform transform in base.transform) {
-            ((UnityEngine.Component)transform).gameObject.SetActive(t);
+        foreach (UnityEngine.Transform child in base.transform) {
+            child.gameObject.SetActive(t);
         }
     }
 
     private void Update()
     {
         // A key of "a,b" gives two flags, and either one being set is enough.
-        string[] array = this.disableKey.Split(new char[] { ',' });
-        for (int i = 0; i < array.Length; i++) {
-            if (this.gs.GetKeyAsBool(array[i])) {
+        string[] keys = this.disableKey.Split(new char[] { ',' });
+        for (int i = 0; i < keys.Length; i++) {
+            if (this.gs.GetKeyAsBool(keys[i])) {
                 this.SetChildren(false);
                 return;
             }
         }
-        array = this.enableKey.Split(new char[] { ',' });
-        for (int j = 0; j < array.Length; j++) {
-            if (this.gs.GetKeyAsBool(array[j])) {
+        keys = this.enableKey.Split(new char[] { ',' });
+        for (int j = 0; j < keys.Length; j++) {
+            if (this.gs.GetKeyAsBool(keys[j])) {
                 this.SetChildren(true);
                 return;
             }

@@ -20,12 +20,12 @@ public class GlassController : BuMonoBehaviour
         }
         // Speed is per frame, so it depends on frame rate: 2 units, or 5 while dashing.
         float d = (!InputManager.Fdash) ? 2f : 5f;
-        UnityEngine.Vector3 vector = base.transform.position;
-        vector += DirUtil.DirToVector(InputManager.dir8) * d;
-        vector.x = UnityEngine.Mathf.Clamp(vector.x, this.left, this.right);
+        UnityEngine.Vector3 pos = base.transform.position;
+        pos += DirUtil.DirToVector(InputManager.dir8) * d;
+        pos.x = UnityEngine.Mathf.Clamp(pos.x, this.left, this.right);
         // The vertical limits are fixed world values, not relative to c.
-        vector.y = UnityEngine.Mathf.Clamp(vector.y, 8f, 164f);
-        base.transform.position = vector;
+        pos.y = UnityEngine.Mathf.Clamp(pos.y, 8f, 164f);
+        base.transform.position = pos;
         if (InputManager.menu) {
             UnityEngine.Debug.Log("mainmenu call");
             ScenarioCreator.instance.Setup("mainmenu");

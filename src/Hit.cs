@@ -25,21 +25,21 @@ public class Hit : BuMonoBehaviour
         UnityEngine.Debug.Log("hitenter:" + base.gameObject.name + " : " + other.gameObject);
         // With useTag off every collider passes; otherwise the other's tag must appear in hitTag.
         // DontRequireReceiver lets objects without a handler ignore the message.
-        if (!this.useTag || 0 <= System.Array.IndexOf<string>(this.hitTag, other.tag)) {
+        if (!this.useTag || 0 <= System.Array.IndexOf(this.hitTag, other.tag)) {
             base.SendMessage(this.triggerEnter, other.gameObject, UnityEngine.SendMessageOptions.DontRequireReceiver);
         }
     }
 
     private void OnTriggerExit(UnityEngine.Collider other)
     {
-        if (!this.useTag || 0 <= System.Array.IndexOf<string>(this.hitTag, other.tag)) {
+        if (!this.useTag || 0 <= System.Array.IndexOf(this.hitTag, other.tag)) {
             base.SendMessage(this.triggerExit, other.gameObject, UnityEngine.SendMessageOptions.DontRequireReceiver);
         }
     }
 
     private void OnTriggerStay(UnityEngine.Collider other)
     {
-        if (!this.useTag || 0 <= System.Array.IndexOf<string>(this.hitTag, other.tag)) {
+        if (!this.useTag || 0 <= System.Array.IndexOf(this.hitTag, other.tag)) {
             base.SendMessage(this.triggerStay, other.gameObject, UnityEngine.SendMessageOptions.DontRequireReceiver);
         }
     }

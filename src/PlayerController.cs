@@ -6,94 +6,88 @@ using System.Collections.Generic;
 /// Every table keys all nine Dir8 values, so lookups with any Dir8 never miss.
 /// </summary>
 public static class MoveTableSideview {
-    public static System.Collections.Generic.Dictionary<Dir8, Dir8> Upper;
-    public static System.Collections.Generic.Dictionary<Dir8, Dir8> Bar;
-    public static System.Collections.Generic.Dictionary<Dir8, Dir8> Slope;
-    public static System.Collections.Generic.Dictionary<Dir8, Dir8> Floor;
-    public static System.Collections.Generic.Dictionary<Dir8, Dir8> Jump;
-    public static System.Collections.Generic.Dictionary<Dir8, Dir8> Fall;
+    public static Dictionary<Dir8, Dir8> Upper;
+    public static Dictionary<Dir8, Dir8> Bar;
+    public static Dictionary<Dir8, Dir8> Slope;
+    public static Dictionary<Dir8, Dir8> Floor;
+    public static Dictionary<Dir8, Dir8> Jump;
+    public static Dictionary<Dir8, Dir8> Fall;
 
     static MoveTableSideview()
     {
         // Upper always moves upward: horizontal input becomes an upward diagonal, and Down and
         // Neutral still go Up.
-        System.Collections.Generic.Dictionary<Dir8, Dir8> dictionary = new System.Collections.Generic.Dictionary<Dir8, Dir8>(new Dir8Comparer());
-        dictionary.Add(Dir8.Down, Dir8.Up);
-        dictionary.Add(Dir8.Up, Dir8.Up);
-        dictionary.Add(Dir8.UpLeft, Dir8.UpLeft);
-        dictionary.Add(Dir8.UpRight, Dir8.UpRight);
-        dictionary.Add(Dir8.Left, Dir8.UpLeft);
-        dictionary.Add(Dir8.Right, Dir8.UpRight);
-        dictionary.Add(Dir8.DownLeft, Dir8.UpLeft);
-        dictionary.Add(Dir8.DownRight, Dir8.UpRight);
-        dictionary.Add(Dir8.Neutral, Dir8.Up);
-        MoveTableSideview.Upper = dictionary;
+        Upper = new Dictionary<Dir8, Dir8>(new Dir8Comparer());
+        Upper.Add(Dir8.Down, Dir8.Up);
+        Upper.Add(Dir8.Up, Dir8.Up);
+        Upper.Add(Dir8.UpLeft, Dir8.UpLeft);
+        Upper.Add(Dir8.UpRight, Dir8.UpRight);
+        Upper.Add(Dir8.Left, Dir8.UpLeft);
+        Upper.Add(Dir8.Right, Dir8.UpRight);
+        Upper.Add(Dir8.DownLeft, Dir8.UpLeft);
+        Upper.Add(Dir8.DownRight, Dir8.UpRight);
+        Upper.Add(Dir8.Neutral, Dir8.Up);
 
         // Bar allows sideways and downward moves, but any upward input stops.
-        Dictionary<Dir8, Dir8> dictionary2 = new Dictionary<Dir8, Dir8>(new Dir8Comparer());
-        dictionary2.Add(Dir8.Down, Dir8.Down);
-        dictionary2.Add(Dir8.Up, Dir8.Neutral);
-        dictionary2.Add(Dir8.UpLeft, Dir8.Neutral);
-        dictionary2.Add(Dir8.UpRight, Dir8.Neutral);
-        dictionary2.Add(Dir8.Left, Dir8.Left);
-        dictionary2.Add(Dir8.Right, Dir8.Right);
-        dictionary2.Add(Dir8.DownLeft, Dir8.DownLeft);
-        dictionary2.Add(Dir8.DownRight, Dir8.DownRight);
-        dictionary2.Add(Dir8.Neutral, Dir8.Neutral);
-        MoveTableSideview.Bar = dictionary2;
+        Bar = new Dictionary<Dir8, Dir8>(new Dir8Comparer());
+        Bar.Add(Dir8.Down, Dir8.Down);
+        Bar.Add(Dir8.Up, Dir8.Neutral);
+        Bar.Add(Dir8.UpLeft, Dir8.Neutral);
+        Bar.Add(Dir8.UpRight, Dir8.Neutral);
+        Bar.Add(Dir8.Left, Dir8.Left);
+        Bar.Add(Dir8.Right, Dir8.Right);
+        Bar.Add(Dir8.DownLeft, Dir8.DownLeft);
+        Bar.Add(Dir8.DownRight, Dir8.DownRight);
+        Bar.Add(Dir8.Neutral, Dir8.Neutral);
 
         // Slope lets Up through, turns horizontal input into an upward diagonal, and stops every
         // downward input.
-        Dictionary<Dir8, Dir8> dictionary3 = new System.Collections.Generic.Dictionary<Dir8, Dir8>(new Dir8Comparer());
-        dictionary3.Add(Dir8.Down, Dir8.Neutral);
-        dictionary3.Add(Dir8.Up, Dir8.Up);
-        dictionary3.Add(Dir8.UpLeft, Dir8.Neutral);
-        dictionary3.Add(Dir8.UpRight, Dir8.Neutral);
-        dictionary3.Add(Dir8.Left, Dir8.UpLeft);
-        dictionary3.Add(Dir8.Right, Dir8.UpRight);
-        dictionary3.Add(Dir8.DownLeft, Dir8.Neutral);
-        dictionary3.Add(Dir8.DownRight, Dir8.Neutral);
-        dictionary3.Add(Dir8.Neutral, Dir8.Neutral);
-        MoveTableSideview.Slope = dictionary3;
+        Slope = new Dictionary<Dir8, Dir8>(new Dir8Comparer());
+        Slope.Add(Dir8.Down, Dir8.Neutral);
+        Slope.Add(Dir8.Up, Dir8.Up);
+        Slope.Add(Dir8.UpLeft, Dir8.Neutral);
+        Slope.Add(Dir8.UpRight, Dir8.Neutral);
+        Slope.Add(Dir8.Left, Dir8.UpLeft);
+        Slope.Add(Dir8.Right, Dir8.UpRight);
+        Slope.Add(Dir8.DownLeft, Dir8.Neutral);
+        Slope.Add(Dir8.DownRight, Dir8.Neutral);
+        Slope.Add(Dir8.Neutral, Dir8.Neutral);
 
         // Floor passes input through unchanged.
-        Dictionary<Dir8, Dir8> dictionary4 = new Dictionary<Dir8, Dir8>(new Dir8Comparer());
-        dictionary4.Add(Dir8.Down, Dir8.Down);
-        dictionary4.Add(Dir8.Up, Dir8.Up);
-        dictionary4.Add(Dir8.UpLeft, Dir8.UpLeft);
-        dictionary4.Add(Dir8.UpRight, Dir8.UpRight);
-        dictionary4.Add(Dir8.Left, Dir8.Left);
-        dictionary4.Add(Dir8.Right, Dir8.Right);
-        dictionary4.Add(Dir8.DownLeft, Dir8.DownLeft);
-        dictionary4.Add(Dir8.DownRight, Dir8.DownRight);
-        dictionary4.Add(Dir8.Neutral, Dir8.Neutral);
-        MoveTableSideview.Floor = dictionary4;
+        Floor = new Dictionary<Dir8, Dir8>(new Dir8Comparer());
+        Floor.Add(Dir8.Down, Dir8.Down);
+        Floor.Add(Dir8.Up, Dir8.Up);
+        Floor.Add(Dir8.UpLeft, Dir8.UpLeft);
+        Floor.Add(Dir8.UpRight, Dir8.UpRight);
+        Floor.Add(Dir8.Left, Dir8.Left);
+        Floor.Add(Dir8.Right, Dir8.Right);
+        Floor.Add(Dir8.DownLeft, Dir8.DownLeft);
+        Floor.Add(Dir8.DownRight, Dir8.DownRight);
+        Floor.Add(Dir8.Neutral, Dir8.Neutral);
         
         // Jump keeps upward inputs, while horizontal and neutral inputs move downward.
-        Dictionary<Dir8, Dir8> dictionary5 = new Dictionary<Dir8, Dir8>(new Dir8Comparer());
-        dictionary5.Add(Dir8.Down, Dir8.Down);
-        dictionary5.Add(Dir8.Up, Dir8.Up);
-        dictionary5.Add(Dir8.UpLeft, Dir8.UpLeft);
-        dictionary5.Add(Dir8.UpRight, Dir8.UpRight);
-        dictionary5.Add(Dir8.Left, Dir8.DownLeft);
-        dictionary5.Add(Dir8.Right, Dir8.DownRight);
-        dictionary5.Add(Dir8.DownLeft, Dir8.DownLeft);
-        dictionary5.Add(Dir8.DownRight, Dir8.DownRight);
-        dictionary5.Add(Dir8.Neutral, Dir8.Down);
-        MoveTableSideview.Jump = dictionary5;
+        Jump = new Dictionary<Dir8, Dir8>(new Dir8Comparer());
+        Jump.Add(Dir8.Down, Dir8.Down);
+        Jump.Add(Dir8.Up, Dir8.Up);
+        Jump.Add(Dir8.UpLeft, Dir8.UpLeft);
+        Jump.Add(Dir8.UpRight, Dir8.UpRight);
+        Jump.Add(Dir8.Left, Dir8.DownLeft);
+        Jump.Add(Dir8.Right, Dir8.DownRight);
+        Jump.Add(Dir8.DownLeft, Dir8.DownLeft);
+        Jump.Add(Dir8.DownRight, Dir8.DownRight);
+        Jump.Add(Dir8.Neutral, Dir8.Down);
 
         // Fall gives every input a downward component, so even Up falls straight down.
-        Dictionary<Dir8, Dir8> dictionary6 = new Dictionary<Dir8, Dir8>(new Dir8Comparer());
-        dictionary6.Add(Dir8.Down, Dir8.Down);
-        dictionary6.Add(Dir8.Up, Dir8.Down);
-        dictionary6.Add(Dir8.UpLeft, Dir8.DownLeft);
-        dictionary6.Add(Dir8.UpRight, Dir8.DownRight);
-        dictionary6.Add(Dir8.Left, Dir8.DownLeft);
-        dictionary6.Add(Dir8.Right, Dir8.DownRight);
-        dictionary6.Add(Dir8.DownLeft, Dir8.DownLeft);
-        dictionary6.Add(Dir8.DownRight, Dir8.DownRight);
-        dictionary6.Add(Dir8.Neutral, Dir8.Down);
-        MoveTableSideview.Fall = dictionary6;
+        Fall = new Dictionary<Dir8, Dir8>(new Dir8Comparer());
+        Fall.Add(Dir8.Down, Dir8.Down);
+        Fall.Add(Dir8.Up, Dir8.Down);
+        Fall.Add(Dir8.UpLeft, Dir8.DownLeft);
+        Fall.Add(Dir8.UpRight, Dir8.DownRight);
+        Fall.Add(Dir8.Left, Dir8.DownLeft);
+        Fall.Add(Dir8.Right, Dir8.DownRight);
+        Fall.Add(Dir8.DownLeft, Dir8.DownLeft);
+        Fall.Add(Dir8.DownRight, Dir8.DownRight);
+        Fall.Add(Dir8.Neutral, Dir8.Down);
     }
 }
 
@@ -110,7 +104,7 @@ public class PlayerController : Controller {
 
     private void Update()
     {
-        UnityEngine.Vector3 vector = base.transform.position;
+        UnityEngine.Vector3 pos = base.transform.position;
         if (GameState.IsWait()) {
             return;
         }
@@ -118,17 +112,17 @@ public class PlayerController : Controller {
             this.movingMode = 0;
             // The counter refills on floor and drops once per step. With jumpHeight 4: floor uses
             // Floor, the next three airborne steps (3, 2, 1) use Jump, then 0 and below use Fall.
-            if (this.map.IsFloor(vector)) {
+            if (this.map.IsFloor(pos)) {
                 this.jumpingMode = this.jumpHeight;
             }
             // Later checks override earlier ones, so slope beats upper and upper beats bar.
-            if (this.map.IsBar(vector)) {
+            if (this.map.IsBar(pos)) {
                 this.movingMode = 3;
             }
-            if (this.map.IsUpper(vector)) {
+            if (this.map.IsUpper(pos)) {
                 this.movingMode = 4;
             }
-            if (this.map.IsSlope(vector)) {
+            if (this.map.IsSlope(pos)) {
                 this.movingMode = 5;
             }
             Dir8 key = InputManager.dir8;

@@ -16,7 +16,7 @@ public class ScenarioAction : BuAction
 
     /// <summary>
     /// The first character of each token selects the step, and unknown characters are skipped. An
-    /// empty token, such as from a trailing comma, makes text[0] throw.
+    /// empty token, such as from a trailing comma, makes token[0] throw.
     /// </summary>
     public void ScenarioActionSetup(string _ev, System.Action tc = null)
     {
@@ -24,98 +24,98 @@ public class ScenarioAction : BuAction
         this.Faction = true;
         this.terminateCallback = tc;
         // One tile step takes 0.3 s, and waits use the same unit: "w:2" waits 0.6 s.
-        float num = 0.3f;
-        string[] array = _ev.Split(new char[] { ',' });
+        float stepTime = 0.3f;
+        string[] tokens = _ev.Split(new char[] { ',' });
         BuSequence buSequence = new BuSequence();
-        foreach (string text in array) {
+        foreach (string token in tokens) {
             // Uppercase letters move without turning; lowercase ones send SetCharDir first and
             // then move.
-            if (text[0] == 'L') {
-                buSequence.Add(new BuMoveBy(num, Map.Tile.L));
+            if (token[0] == 'L') {
+                buSequence.Add(new BuMoveBy(stepTime, Map.Tile.L));
             }
-            else if (text[0] == 'R') {
-                buSequence.Add(new BuMoveBy(num, Map.Tile.R));
+            else if (token[0] == 'R') {
+                buSequence.Add(new BuMoveBy(stepTime, Map.Tile.R));
             }
-            else if (text[0] == 'U') {
-                buSequence.Add(new BuMoveBy(num, Map.Tile.U));
+            else if (token[0] == 'U') {
+                buSequence.Add(new BuMoveBy(stepTime, Map.Tile.U));
             }
-            else if (text[0] == 'D') {
-                buSequence.Add(new BuMoveBy(num, Map.Tile.D));
+            else if (token[0] == 'D') {
+                buSequence.Add(new BuMoveBy(stepTime, Map.Tile.D));
             }
-            else if (text[0] == 'l') {
+            else if (token[0] == 'l') {
                 buSequence.Add(new BuCall(delegate {
                     base.BroadcastMessage("SetCharDir", Dir8.Left, UnityEngine.SendMessageOptions.DontRequireReceiver);
                 }));
-                buSequence.Add(new BuMoveBy(num, Map.Tile.L));
+                buSequence.Add(new BuMoveBy(stepTime, Map.Tile.L));
             }
-            else if (text[0] == 'r') {
+            else if (token[0] == 'r') {
                 buSequence.Add(new BuCall(delegate {
                     base.BroadcastMessage("SetCharDir", Dir8.Right, UnityEngine.SendMessageOptions.DontRequireReceiver);
                 }));
-                buSequence.Add(new BuMoveBy(num, Map.Tile.R));
+                buSequence.Add(new BuMoveBy(stepTime, Map.Tile.R));
             }
-            else if (text[0] == 'u') {
+            else if (token[0] == 'u') {
                 buSequence.Add(new BuCall(delegate {
                     base.BroadcastMessage("SetCharDir", Dir8.Up, UnityEngine.SendMessageOptions.DontRequireReceiver);
                 }));
-                buSequence.Add(new BuMoveBy(num, Map.Tile.U));
+                buSequence.Add(new BuMoveBy(stepTime, Map.Tile.U));
             }
-            else if (text[0] == 'd') {
+            else if (token[0] == 'd') {
                 buSequence.Add(new BuCall(delegate {
                     base.BroadcastMessage("SetCharDir", Dir8.Down, UnityEngine.SendMessageOptions.DontRequireReceiver);
                 }));
-                buSequence.Add(new BuMoveBy(num, Map.Tile.D));
+                buSequence.Add(new BuMoveBy(stepTime, Map.Tile.D));
             }
-            else if (text[0] == 'j') {
+            else if (token[0] == 'j') {
                 // "j:dx:dy:h" takes tile units scaled by TileSize, and keeps z.
-                string[] array2 = text.Split(new char[] { ':' });
-                UnityEngine.Vector3 position = new UnityEngine.Vector3(float.Parse(array2[1]) * (float)Map.Tile.TileSize, float.Parse(array2[2]) * (float)Map.Tile.TileSize, 0f);
-                buSequence.Add(new BuJumpBy(num, position, float.Parse(array2[3]) * (float)Map.Tile.TileSize));
+                string[] parts = token.Split(new char[] { ':' });
+                UnityEngine.Vector3 offset = new UnityEngine.Vector3(float.Parse(parts[1]) * Map.Tile.TileSize, float.Parse(parts[2]) * Map.Tile.TileSize, 0f);
+                buSequence.Add(new BuJumpBy(stepTime, offset, float.Parse(parts[3]) * Map.Tile.TileSize));
             }
-            else if (text[0] == 'w') {
-                string[] array3 = text.Split(new char[] { ':' });
-                buSequence.Add(new BuWait(float.Parse(array3[1]) * num));
+            else if (token[0] == 'w') {
+                string[] parts = token.Split(new char[] { ':' });
+                buSequence.Add(new BuWait(float.Parse(parts[1]) * stepTime));
             }
-            else if (text[0] == 't') {
+            else if (token[0] == 't') {
                 // "t:x" passes x straight to BuSpeed.
-                string[] array4 = text.Split(new char[] { ':' });
-                buSequence.Add(new BuSpeed(float.Parse(array4[1])));
+                string[] parts = token.Split(new char[] { ':' });
+                buSequence.Add(new BuSpeed(float.Parse(parts[1])));
             }
-            else if (text[0] == 'Q') {
+            else if (token[0] == 'Q') {
                 buSequence.Add(new BuCall(delegate {
                     UnityEngine.Object.Destroy(base.gameObject);
                 }));
             }
-            else if (text[0] == 'c') {
+            else if (token[0] == 'c') {
                 // "c:L/R/U/D" turns without moving; any other letter adds nothing.
-                string[] array5 = text.Split(new char[] { ':' });
-                if (array5[1] == "L") {
+                string[] parts = token.Split(new char[] { ':' });
+                if (parts[1] == "L") {
                     buSequence.Add(new BuCall(delegate {
                         base.BroadcastMessage("SetCharDir", Dir8.Left, UnityEngine.SendMessageOptions.DontRequireReceiver);
                     }));
                 }
-                else if (array5[1] == "R") {
+                else if (parts[1] == "R") {
                     buSequence.Add(new BuCall(delegate {
                         base.BroadcastMessage("SetCharDir", Dir8.Right, UnityEngine.SendMessageOptions.DontRequireReceiver);
                     }));
                 }
-                else if (array5[1] == "U") {
+                else if (parts[1] == "U") {
                     buSequence.Add(new BuCall(delegate {
                         base.BroadcastMessage("SetCharDir", Dir8.Up, UnityEngine.SendMessageOptions.DontRequireReceiver);
                     }));
                 }
-                else if (array5[1] == "D") {
+                else if (parts[1] == "D") {
                     buSequence.Add(new BuCall(delegate {
                         base.BroadcastMessage("SetCharDir", Dir8.Down, UnityEngine.SendMessageOptions.DontRequireReceiver);
                     }));
                 }
             }
-            else if (text[0] == 'a') {
-                // "a:name" plays the named clip on this object and its children; array6 is
+            else if (token[0] == 'a') {
+                // "a:name" plays the named clip on this object and its children; parts is
                 // captured separately for each token.
-                string[] array6 = text.Split(new char[] { ':' });
+                string[] parts = token.Split(new char[] { ':' });
                 buSequence.Add(new BuCall(delegate {
-                    base.BroadcastMessage("PlayAnimation", array6[1], UnityEngine.SendMessageOptions.DontRequireReceiver);
+                    base.BroadcastMessage("PlayAnimation", parts[1], UnityEngine.SendMessageOptions.DontRequireReceiver);
                 }));
             }
         }

@@ -2,7 +2,7 @@ public class Warp : BuMonoBehaviour
 {
     private void _PositionSetup(int x, int y)
     {
-        base.transform.position = new UnityEngine.Vector3((float)(x * Map.Tile.TileSize), (float)(y * Map.Tile.TileSize), 0f);
+        base.transform.position = new UnityEngine.Vector3(x * Map.Tile.TileSize, y * Map.Tile.TileSize, 0f);
         base.transform.Align(Map.Tile.TileSize);
     }
 
@@ -11,7 +11,7 @@ public class Warp : BuMonoBehaviour
     /// </summary>
     public void WarpSetup(string t)
     {
-        string[] array = t.Split(new char[] { ':' });
-        _PositionSetup(int.Parse(array[0]), int.Parse(array[1]));
+        string[] xy = t.Split(new char[] { ':' });
+        _PositionSetup(int.Parse(xy[0]), int.Parse(xy[1]));
     }
 }

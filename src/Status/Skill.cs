@@ -30,8 +30,7 @@ namespace Status
             Debug.Log(a.Length);
             a =a.PadRight(10);
             // MP is right-aligned to a width of 2, for example "(MP 5)".
-            string t = string.Format("{0}{1} (MP{2,2:G})", s,a, skill.mp);
-            return t;
+            return string.Format("{0}{1} (MP{2,2:G})", s,a, skill.mp);
         }
     }
 
