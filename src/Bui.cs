@@ -37,14 +37,14 @@ public class Bui : BuAction {
 	/// fade.
 	/// </summary>
 	IEnumerator _Terminate () {
-		FadeOut (0.1f);
-		yield return Sleep2 (0.1f);
+		FadeOut (BuiConfig.fadeTime);
+		yield return Sleep2 (BuiConfig.fadeTime);
 		isFocus = false;
 	}
 
 	public void FocusOn () {
 		if (!isVisible) {
-			FadeIn (0.1f);
+			FadeIn (BuiConfig.fadeTime);
 		}
 		isFocus = true;
 	}
@@ -86,21 +86,21 @@ public class Bui : BuAction {
 
 	public void Show () {
 		if (!isVisible) {
-			FadeIn (0.1f);
+			FadeIn (BuiConfig.fadeTime);
 		}
 	}
 
 	public void Hide () {
 		if (isVisible) {
-			FadeOut (0.1f);
+			FadeOut (BuiConfig.fadeTime);
 		}
 	}
 
 	public void VisibleToggle () {
 		if (isVisible) {
-			FadeOut (0.1f);
+			FadeOut (BuiConfig.fadeTime);
 		} else {
-			FadeIn (0.1f);
+			FadeIn (BuiConfig.fadeTime);
 		}
 	}
 }

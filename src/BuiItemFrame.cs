@@ -59,8 +59,8 @@ public class BuiItemFrame : BuiItem
 	{
 		// Each character cell here is 38 wide and 53 tall, the same step that BuiItemSprite.Locate
 		// uses.
-		_x *= 38;
-		_y *= 53;
+		_x *= BuiConfig.uiFontSizeWidth;
+		_y *= BuiConfig.uiFontSizeHeight;
 		_Resize(new Vector2(_x + 12, _y + 8));
 	}
 }

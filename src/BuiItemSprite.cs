@@ -37,7 +37,7 @@ public class BuiItemSprite : BuiItem
 	public	void	Locate(int x, int y)
 	{
 		// Grid steps of 38 by 53 match the uifont cell size; y grows downward.
-		Vector3	p = initPos + new Vector3(x * 38, -y * 53, 0f);
+		Vector3	p = initPos + new Vector3(x * BuiConfig.uiFontSizeWidth, -y * BuiConfig.uiFontSizeHeight, 0f);
 		transform.localPosition = p;
 	}
 	

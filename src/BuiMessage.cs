@@ -54,7 +54,7 @@ public class BuiMessage : Bui {
 		ParseMessage (t);
 		// A zero wait makes the output loops skip their sleeps, drawing the whole text in one
 		// frame.
-		wait = (!isWaitable || GameState.Instance.isMessageSkippable)?0:0.0001f;
+		wait = (!isWaitable || GameState.Instance.isMessageSkippable)?0:BuiConfig.messageWait;
 		if (pagetype == PageType.scroll) {
 			StartCoroutine ("OutputScroll");
 		} else {

@@ -93,7 +93,7 @@ public class BuiMultipageSelect : Bui {
 			}
 		}
 		waitTimer += Time.deltaTime;
-		if (waitTimer < 0.2f)
+		if (waitTimer < BuiConfig.cursolWait)
 			return;
 		if (InputManager.select) {
 			SoundManager.Se ("cursor");

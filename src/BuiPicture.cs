@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 public class BuiPicture : Bui {
 	public Material mat;
-	public int width = 320;
-	public int height = 180;
+	public int width = BuiConfig.pictureWidth;
+	public int height = BuiConfig.pictureHeight;
 	public float scale = 1;// 表示スケール
 	Dictionary<int, BuiItemPicture> layer = new Dictionary<int, BuiItemPicture>();
 

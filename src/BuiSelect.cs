@@ -134,7 +134,7 @@ public class BuiSelect : Bui {
 			}
 		}
 		waitTimer += Time.deltaTime;
-		if (waitTimer < 0.2f)
+		if (waitTimer < BuiConfig.cursolWait)
 			return;
 		if (InputManager.select) {
 			SoundManager.Se (seSelect);
